@@ -277,8 +277,8 @@ public class MenuNav : MonoBehaviour {
 					}
 
 					if (GUI.Button(new Rect(100, Screen.height/2-100+controlOffset,250,100), string.Empty, onhov)) {
-						// If gifts fall below the demand, nothing is spent and no scene loads.
-						if (gifts >=BDemand) {
+						// Unless already paid, gifts below the demand spend nothing and load no scene.
+						if (gifts >=BDemand || BPaid==1) {
 							if (BPaid==0) {
 								// The gift total and the paid flag are saved before the scene
 								// loads, because LoadLevel leaves this menu. For example, 5 gifts
@@ -307,7 +307,7 @@ public class MenuNav : MonoBehaviour {
 					}
 
 					if (GUI.Button(new Rect(100, Screen.height/2+controlOffset,250,100), string.Empty, onhov)) {
-						if (gifts >=CDemand) {
+						if (gifts >=CDemand || CPaid==1) {
 							if (CPaid==0) {
 								gifts = gifts-CDemand;
 								PlayerPrefs.SetInt("Gifts", gifts);
@@ -333,7 +333,7 @@ public class MenuNav : MonoBehaviour {
 					}
 
 					if (GUI.Button(new Rect(Screen.width/2,Screen.height/2-200+controlOffset,250,100), string.Empty, onhov)) {
-						if (gifts >=DDemand) {
+						if (gifts >=DDemand || DPaid==1) {
 							if (DPaid==0) {
 								gifts = gifts-DDemand;
 								PlayerPrefs.SetInt("Gifts", gifts);
@@ -358,7 +358,7 @@ public class MenuNav : MonoBehaviour {
 						GUI.Button(new Rect(Screen.width/2+155, Screen.height/2-90+60+controlOffset, 25, 25), ": "+EDemand,es);
 					}
 					if (GUI.Button(new Rect(Screen.width/2,Screen.height/2-100+controlOffset,250,100), string.Empty, onhov)) {
-						if (gifts >=EDemand) {
+						if (gifts >=EDemand || EPaid==1) {
 							if (EPaid==0) {
 								gifts = gifts-EDemand;
 								PlayerPrefs.SetInt("Gifts", gifts);
@@ -383,7 +383,7 @@ public class MenuNav : MonoBehaviour {
 						GUI.Button(new Rect(Screen.width/2+155, Screen.height/2+10+60+controlOffset, 25, 25), ": "+FDemand,es);
 					}
 					if (GUI.Button(new Rect(Screen.width/2,Screen.height/2+controlOffset,250,100), string.Empty, onhov)) {
-						if (gifts >=FDemand) {
+						if (gifts >=FDemand || FPaid==1) {
 							if (FPaid==0) {
 								gifts = gifts-FDemand;
 								PlayerPrefs.SetInt("Gifts", gifts);
@@ -420,7 +420,7 @@ public class MenuNav : MonoBehaviour {
 						GUI.Button(new Rect(230, Screen.height/2-190+60+controlOffset, 25, 25), ": "+GDemand,es);
 					}
 					if (GUI.Button(new Rect(100,Screen.height/2-200+controlOffset,250,100), string.Empty, onhov)) {
-						if (gifts >=GDemand) {
+						if (gifts >=GDemand || GPaid==1) {
 							if (GPaid==0) {
 								gifts = gifts-GDemand;
 								PlayerPrefs.SetInt("Gifts", gifts);
@@ -445,7 +445,7 @@ public class MenuNav : MonoBehaviour {
 						GUI.Button(new Rect(230, Screen.height/2-90+60+controlOffset, 25, 25), ": "+HDemand,es);
 					}
 					if (GUI.Button(new Rect(100,Screen.height/2-100+controlOffset,250,100), string.Empty, onhov)) {
-						if (gifts >=HDemand) {
+						if (gifts >=HDemand || HPaid==1) {
 							if (HPaid==0) {
 								gifts = gifts-HDemand;
 								PlayerPrefs.SetInt("Gifts", gifts);
@@ -470,7 +470,7 @@ public class MenuNav : MonoBehaviour {
 						GUI.Button(new Rect(230, Screen.height/2+10+60+controlOffset, 25, 25), ": "+IDemand,es);
 					}
 					if (GUI.Button(new Rect(100,Screen.height/2+controlOffset,250,100), string.Empty, onhov)) {
-						if (gifts >=IDemand) {
+						if (gifts >=IDemand || IPaid==1) {
 							if (IPaid==0) {
 								gifts = gifts-IDemand;
 								PlayerPrefs.SetInt("Gifts", gifts);

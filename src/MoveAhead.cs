@@ -106,7 +106,7 @@ public class MoveAhead : MonoBehaviour {
 		if(iLost)
 		{
 			GUI.TextArea(new Rect(Screen.width-100, iLt, 50, 50), "-"+2, ms);
-			// The "-2" popups fall from the top to half the screen height, then reset to 0.
+			// The "-2" and "-1" popups fall from the top to half the screen height, then reset to 0.
 			iLt = iLt+1;
 			if(iLt>(Screen.height/2))
 			{
@@ -116,7 +116,7 @@ public class MoveAhead : MonoBehaviour {
 		}
 		if(iHit)
 		{
-			GUI.TextArea(new Rect(Screen.width-100, iHt, 50, 50), "-"+2, ms);
+			GUI.TextArea(new Rect(Screen.width-100, iHt, 50, 50), "-"+1, ms);
 			iHt = iHt+1;
 			if(iHt>(Screen.height/2))
 			{
@@ -327,7 +327,6 @@ public class MoveAhead : MonoBehaviour {
 		{
 			AudioSource.PlayClipAtPoint(santaCollide, Camera.mainCamera.transform.position);	
 			iHit = true;
-			// A bot costs 1 gift although the popup shows "-2".
 			toycollection--;
 			
 		}
