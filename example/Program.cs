@@ -34,7 +34,6 @@ public class Host
     {
         var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0 || words[0].StartsWith('#')) return;
-        string rest = string.Join(" ", words.Skip(2));
         switch (words[0])
         {
             case "screen":
@@ -51,6 +50,7 @@ public class Host
                 break;
             case "set":
                 var field = last?.GetType().GetField(words[1]);
+                string rest = string.Join(" ", words.Skip(2));
                 if (field == null) Console.WriteLine("unknown field " + words[1]);
                 else if (field.FieldType == typeof(GameObject) || field.FieldType == typeof(Transform))
                 {
@@ -105,7 +105,11 @@ public class Host
         {
             var field = last?.GetType().GetField(name);
             if (field == null) Console.WriteLine("unknown field " + name);
-            else Console.WriteLine($"{name} = {(field.GetValue(last) is UnityEngine.Object o ? o.name : Convert.ToString(field.GetValue(last), CultureInfo.InvariantCulture))}");
+            else
+            {
+                var value = field.GetValue(last);
+                Console.WriteLine($"{name} = {(value is UnityEngine.Object o ? o.name : Convert.ToString(value, CultureInfo.InvariantCulture))}");
+            }
             return;
         }
         Console.WriteLine("position " + current.transform.position);
