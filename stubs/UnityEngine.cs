@@ -338,7 +338,7 @@ namespace UnityEngine
 
         public static Quaternion AngleAxis(float angle, Vector3 axis)
         {
-            float length = MathF.Sqrt(axis.x * axis.x + axis.y * axis.y + axis.z * axis.z);
+            float length = MathF.Sqrt(Dot(axis, axis));
             float half = angle * MathF.PI / 360, s = MathF.Sin(half) / length;
             return new Quaternion(axis.x * s, axis.y * s, axis.z * s, MathF.Cos(half));
         }
