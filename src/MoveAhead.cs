@@ -168,9 +168,8 @@ public class MoveAhead : MonoBehaviour {
 		
 		if(levelComplete)
  		{ 
-			// Levels stored with 3 candies keep that score; any other stored value is replaced,
-			// even by a lower count.
-			if(PlayerPrefs.GetInt(""+whichLevel+"Candy") != 3)
+			// The stored candy count is replaced only by a higher one, so 3 is never saved over.
+			if(PlayerPrefs.GetInt(""+whichLevel+"Candy") < candy)
 				PlayerPrefs.SetInt(""+whichLevel+"Candy", candy);
 			PlayerPrefs.SetInt(""+nextLevel+"Complete", 1);		
 			// OnGUI repeats every frame, so the sound and adding to the gift total run only once;

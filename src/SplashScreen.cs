@@ -17,7 +17,7 @@ public class SplashScreen : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	Time.timeScale = 1;
-	// Pushing starts once scale passes scaleUpto, since rotateOn + 1 equals scaleUpto.
+	// Pushing starts once scale reaches scaleUpto, since rotateOn + 1 equals scaleUpto.
 	rotateOn = scaleUpto - 1;
 	
 	}
@@ -43,7 +43,7 @@ public class SplashScreen : MonoBehaviour {
 	if(!(transform.localScale.x >= scaleUpto))
 		transform.localScale += new Vector3(0.02f,0.02f, 0.02f);
 	if(!(transform.localScale.x<= rotateOn))
-		if(!(transform.localScale.x <= (rotateOn+1)))
+		if(!(transform.localScale.x < (rotateOn+1)))
 			if(!(otherScreen.transform.position.z >= 5))
 			{
 				Vector3 screenPosition = otherScreen.transform.position;

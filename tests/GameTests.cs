@@ -62,6 +62,9 @@ public class GameTests
         var shown = Run("frame", "gui", "click 10 10", "frame");
         Assert.Contains("TextArea 250 440 100 100 \"Touch to continue\"", shown);
         Assert.Equal("LoadLevel LoadScreen", shown.Last());
+
+        Engine.Reset();
+        Assert.Contains("TextArea 250 440 100 100 \"Touch to continue\"", Run("new Splash", "add SplashScreen", "set scaleUpto 1", "frame 6", "gui"));
     }
 
     [Fact]
@@ -234,7 +237,6 @@ public class GameTests
     public void LevelCompleteSavesTheResultsOnceAndMainLoadsTheLoadScreen()
     {
         PlayerPrefs.SetInt("Gifts", 4);
-        PlayerPrefs.SetInt("AliceCandy", 2);
         var lines = StartSanta("hit Gift", "hit Gift", "hit Candy", "hit Complete", "frame 5", "gui");
         Assert.Single(lines, "PlayClipAtPoint levelCompletedSound");
         Assert.Contains("Button 350 140 50 50 \": 2\"", lines);
