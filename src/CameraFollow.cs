@@ -4,7 +4,7 @@ using UnityEngine;
 [Serializable]
 public class CameraFollow : MonoBehaviour
 {
-    public UnityEngine.Transform player;
+    public Transform player;
 
     public int offset;
 
