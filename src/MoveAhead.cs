@@ -278,9 +278,8 @@ public class MoveAhead : MonoBehaviour {
 		if(!(transform.position.y >= (-10)))
 		{
 			gameOver = true;
-			int my = -10;
 			Vector3 position = transform.position;
-			position.y = my;
+			position.y = -10;
 			transform.position = position;
 		}  
 		// Escape pauses even during game over or level complete.

@@ -25,9 +25,7 @@ public class RevAdsImpl : MonoBehaviour
     {
         // One fullscreen ad is requested and shown each time this component starts.
         revmob = RevMob.Start(APP_IDS, "RevShow");
-        RevMobFullscreen revMobFullscreen = revmob.CreateFullscreen();
-        revMobFullscreen.Show();
-        revMobFullscreen = null;
+        revmob.CreateFullscreen().Show();
     }
 
     public virtual void AdDidReceive(object adUnitType) => Debug.Log("[RevMob Sample App - JavaScript] Ad did received");
