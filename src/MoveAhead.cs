@@ -275,7 +275,7 @@ public class MoveAhead : MonoBehaviour {
 			}
 				}
 		// Below y = -10 is a fall out of the level: game over, with the body held at y = -10.
-		if(!(transform.position.y >= (-10)))
+		if(transform.position.y < -10)
 		{
 			gameOver = true;
 			Vector3 position = transform.position;

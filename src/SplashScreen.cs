@@ -40,11 +40,11 @@ public class SplashScreen : MonoBehaviour {
 		j = j+1;
 		transform.rotation = Quaternion.Euler(i, j, 0);
 	}
-	if(!(transform.localScale.x >= scaleUpto))
+	if(transform.localScale.x < scaleUpto)
 		transform.localScale += new Vector3(0.02f,0.02f, 0.02f);
-	if(!(transform.localScale.x<= rotateOn))
-		if(!(transform.localScale.x < (rotateOn+1)))
-			if(!(otherScreen.transform.position.z >= 5))
+	if(transform.localScale.x > rotateOn)
+		if(transform.localScale.x >= rotateOn+1)
+			if(otherScreen.transform.position.z < 5)
 			{
 				Vector3 screenPosition = otherScreen.transform.position;
 				screenPosition.z = otherScreen.transform.position.z + 1;
