@@ -8,13 +8,11 @@ public class RevAdsImpl : MonoBehaviour
     /// <summary>
     /// Keyed by platform name; only an "Android" entry is set here.
     /// </summary>
-    private Dictionary<string, string> APP_IDS;
+    private Dictionary<string, string> APP_IDS = new Dictionary<string, string>();
 
     private RevMob revmob;
 
     private RevMobBanner banner;
-
-    public RevAdsImpl() => APP_IDS = new Dictionary<string, string>();
 
     /// <summary>
     /// Awake runs before Start, so the ID is in place before RevMob.Start reads the dictionary.
